@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RedWall : MonoBehaviour
+{
+    public void Destroy()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,11 @@
+public enum ColorType
+{
+    Black,
+    Red,
+    Green,
+    Blue,
+    Magenta,
+    Yellow,
+    Cyan,
+    White
+}
