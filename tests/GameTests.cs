@@ -131,15 +131,15 @@ public class GameTests
     [Fact]
     public void IdleBallSleepsUntilDragged()
     {
-        Play("wait 2.9");
+        Play("wait 2.9", "mouse 960 540", "down");
         Assert.False(Printed("[anim] Black AFK"));
-        Play("wait 0.1");
-        Assert.True(Printed("[anim] Black AFK", "[show] Sleep"));
-        Play("mouse 960 540", "down");
-        Assert.True(Printed("[hide] Sleep"));
         Engine.Printed.Clear();
         Play("wait 4");
         Assert.Empty(Engine.Printed);
+        Play("up", "wait 3");
+        Assert.True(Printed("[anim] Black AFK", "[show] Sleep"));
+        Play("mouse 960 540", "down");
+        Assert.True(Printed("[hide] Sleep"));
     }
 
     [Fact]
