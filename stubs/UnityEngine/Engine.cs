@@ -46,7 +46,10 @@ public static class Engine
 
     static bool Alive(MonoBehaviour m) => m != null && m.enabled && m.gameObject.activeInHierarchy;
 
-    static MonoBehaviour[] Scripts() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>()
+    // The components of type T on active objects, in creation order.
+    internal static T[] Active<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+
+    static MonoBehaviour[] Scripts() => Active<MonoBehaviour>()
         .OrderBy(m => m.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ThenBy(m => m.id).ToArray();
 
     static void Each(string message)

@@ -35,8 +35,7 @@ public class Object
         o.destroyed = true;
     }
 
-    public static T FindAnyObjectByType<T>() where T : Object =>
-        Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+    public static T FindAnyObjectByType<T>() where T : Object => Engine.Active<T>().FirstOrDefault();
 }
 
 public class ScriptableObject : Object { }

@@ -51,22 +51,20 @@ public static class Physics2D
     public static Vector2 gravity = new(0, -9.81f);
     internal static HashSet<(Collider2D, Collider2D)> contacts = new();
 
-    static T[] Active<T>() => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
-
-    public static Collider2D OverlapPoint(Vector2 point) => Active<Collider2D>().FirstOrDefault(c =>
+    public static Collider2D OverlapPoint(Vector2 point) => Engine.Active<Collider2D>().FirstOrDefault(c =>
         Mathf.Abs(point.x - c.transform.position.x) <= c.half.x && Mathf.Abs(point.y - c.transform.position.y) <= c.half.y);
 
     // A dynamic body falls and moves; where it would overlap a solid collider it stays, and stops.
     internal static void Step(float dt)
     {
         var now = new HashSet<(Collider2D, Collider2D)>();
-        foreach (var rb in Active<Rigidbody2D>())
+        foreach (var rb in Engine.Active<Rigidbody2D>())
         {
             if (rb == null || rb.bodyType != RigidbodyType2D.Dynamic) continue;
             rb.linearVelocity += gravity * (rb.gravityScale * dt);
             Vector2 next = (Vector2)rb.transform.position + rb.linearVelocity * dt;
             var self = rb.GetComponent<Collider2D>();
-            var others = self == null || self.isTrigger ? new Collider2D[0] : Active<Collider2D>().Where(c => c != self).ToArray();
+            var others = self == null || self.isTrigger ? new Collider2D[0] : Engine.Active<Collider2D>().Where(c => c != self).ToArray();
             var solids = others.Where(c => !c.isTrigger && self.Overlaps(next, c)).ToArray();
             if (solids.Length == 0) rb.transform.position = next;
             else rb.linearVelocity = Vector2.zero;
