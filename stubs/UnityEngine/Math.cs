@@ -10,6 +10,7 @@ public struct Vector2
     public Vector2(float x, float y) { this.x = x; this.y = y; }
 
     public static Vector2 zero => new(0, 0);
+    public static Vector2 down => new(0, -1);
     public float magnitude => MathF.Sqrt(x * x + y * y);
     public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 

@@ -212,7 +212,7 @@ public class Player : MonoBehaviour
         {
             collision.gameObject.GetComponent<RedWall>().Destroy();
 
-            _rb.linearVelocity = new Vector2(0, -1);
+            _rb.linearVelocity = Vector2.down;
             _canBreakRedWall = false;
         }
 
